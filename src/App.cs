@@ -1,6 +1,8 @@
 using System;
 using System.Windows;
+using DashBoardEvent.Localization;
 using DashBoardEvent.Models;
+using DashBoardEvent.Services;
 
 namespace DashBoardEvent
 {
@@ -11,6 +13,19 @@ namespace DashBoardEvent
         {
             DllLoader.Attach();
             new App().Run();
+        }
+
+        /// <summary>
+        /// Loads the settings, shows the main window, then starts the configured programs.
+        /// </summary>
+        protected override async void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            var config = new AppConfigService().Load();
+            TranslationService.Instance.SetLanguage(config.Settings.Language);
+            MainWindow = new MainWindow(config.Settings);
+            MainWindow.Show();
+            await new ExecutableLauncherService().LaunchAsync(config.Executables);
         }
     }
 }
