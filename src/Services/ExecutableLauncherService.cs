@@ -47,13 +47,15 @@ namespace DashBoardEvent.Services
 
                     // Shell execute lets non-executable paths open with their associated program;
                     // working directory is the file's folder.
+                    // The returned Process only holds a handle to the started program; it is
+                    // released at once, and is null when no new process was started.
                     Process.Start(new ProcessStartInfo
                     {
                         FileName = executable.Path,
                         UseShellExecute = true,
                         WorkingDirectory = Path.GetDirectoryName(executable.Path)
                                            ?? System.AppDomain.CurrentDomain.BaseDirectory
-                    });
+                    })?.Dispose();
 
                     // Yields between starts so the UI thread can process messages while several
                     // programs launch.

@@ -90,12 +90,14 @@ namespace DashBoardEvent.ViewModels
                     var image = new BitmapImage();
                     image.BeginInit();
                     image.UriSource = new Uri(AvatarUrl, UriKind.Absolute);
-                    // OnLoad reads the image fully during EndInit, and Freeze makes it usable from
-                    // other threads.
+                    // OnLoad reads a local image fully during EndInit, and Freeze makes it usable
+                    // from other threads; a remote image is still downloading then and cannot be
+                    // frozen, so it is returned unfrozen and shows once its download completes.
                     image.CacheOption = BitmapCacheOption.OnLoad;
                     image.CreateOptions = BitmapCreateOptions.IgnoreImageCache;
                     image.EndInit();
-                    image.Freeze();
+                    if (image.CanFreeze)
+                        image.Freeze();
                     return image;
                 }
                 catch
