@@ -36,7 +36,7 @@ namespace DashBoardEvent.Services
             // Lead time is at least 1 minute. With 5 minutes the window is remaining in (240 s,
             // 300 s].
             var notifyMinutesBeforeEvent = Math.Max(1, settings.NotifyMinutesBeforeEvent);
-            var triggerSeconds = (double)notifyMinutesBeforeEvent * 60.0;
+            var triggerSeconds = notifyMinutesBeforeEvent * 60.0;
             var rollingWindowStartSeconds = Math.Max(0, triggerSeconds - 60.0);
 
             foreach (var item in events)
